@@ -26,6 +26,10 @@ public enum ERotationType
 	LaneRotation	= 1
 }
 
+/// <summary>
+/// One queued turn. AxisOfRotation is a unit axis in the holder's local space, and
+/// RotationPieceLocation only matters for LaneRotation.
+/// </summary>
 public struct SRotationData
 {
 	public bool				    IsRotationComplete;

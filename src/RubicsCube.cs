@@ -2,31 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-public enum ERotationDirection
-{
-	Up,
-	Down,
-	Left,
-	Right,
-	None
-}
-
-public enum ERotationType { CubeRotation, LaneRotation }
-public enum EDifficulty { Easy, Medium, Difficult }
-
-/// <summary>
-/// One queued turn. AxisOfRotation is a unit axis in the holder's local space, and
-/// RotationPieceLocation only matters for LaneRotation.
-/// </summary>
-public struct SRotationData
-{
-	public bool IsRotationComplete;
-	public ERotationDirection DirectionOfRotation;
-	public Vector3 AxisOfRotation;
-	public ERotationType TypeOfRotation;
-	public Vector3 RotationPieceLocation;
-}
-
 /// <summary>
 /// Builds an N×N×N grid of cube clones, queues animated whole-cube or single-lane turns, and keeps
 /// the _cubes array in step with what is on screen so a solve can be detected.
