@@ -105,7 +105,6 @@ public static class Host
 		Input.SetMouseButtons(down, up);
 		Input.mousePosition = mousePosition;
 		cube.Update();
-		Input.SetMouseButtons(-1, -1);
 		return !Cubes().Select(c => c.transform.position).SequenceEqual(before);
 	}
 
