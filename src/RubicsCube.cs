@@ -525,17 +525,26 @@ public class RubicsCube : MonoBehaviour
 	{
 		int i, j, k;
 		CubesScript _tempCubeScript;
+		// A whole-cube turn moves every cube to another slot, so the layout may stand in any
+		// orientation. The cubes now in the slots next to [0, 0, 0] show where each index of the
+		// original layout points.
+		Vector3 origin = _cubes[0, 0, 0].GetComponent<CubesScript>()._thisCubeLocation;
+		Vector3 stepI = _cubes[1, 0, 0].GetComponent<CubesScript>()._thisCubeLocation - origin;
+		Vector3 stepJ = _cubes[0, 1, 0].GetComponent<CubesScript>()._thisCubeLocation - origin;
+		Vector3 stepK = _cubes[0, 0, 1].GetComponent<CubesScript>()._thisCubeLocation - origin;
 
 		for (i = 0; i < RubicsCubeSize; i++)
 			for (j = 0; j < RubicsCubeSize; j++)
 				for (k = 0; k < RubicsCubeSize; k++)
 				{
 					// _cubeScripts keeps the original layout, while _cubes is remapped by every
-					// turn. Each slot is solved when the script now in it is the one that started
-					// there.
+					// turn. Each slot is solved when the script now in it started where the original
+					// layout, turned to that orientation, has it.
 					_tempCubeScript = _cubes[i, j, k].GetComponent<CubesScript>();
+					Vector3 slot = _cubeScripts[i, j, k]._thisCubeLocation;
+					Vector3 started = origin + stepI * slot.x + stepJ * slot.y + stepK * slot.z;
 
-					if (_cubeScripts[i, j, k]._thisCubeLocation.x != _tempCubeScript._thisCubeLocation.x || _cubeScripts[i, j, k]._thisCubeLocation.y != _tempCubeScript._thisCubeLocation.y || _cubeScripts[i, j, k]._thisCubeLocation.z != _tempCubeScript._thisCubeLocation.z)
+					if (started.x != _tempCubeScript._thisCubeLocation.x || started.y != _tempCubeScript._thisCubeLocation.y || started.z != _tempCubeScript._thisCubeLocation.z)
 					{
 						return false;
 					}
@@ -652,7 +661,7 @@ public class RubicsCube : MonoBehaviour
 
 				for (int i = 0; i < xSize; i++)
 					for (int j = 0; j < ySize; j++)
-						tt[x][y].SetPixel(i, j, t.GetPixel(i + (xSize - 1) * y, j + (ySize - 1) * x));
+						tt[x][y].SetPixel(i, j, t.GetPixel(i + xSize * y, j + ySize * x));
 
 				tt[x][y].Apply();
 			}
@@ -682,7 +691,7 @@ public class RubicsCube : MonoBehaviour
 				for (int y = 0; y < top.height; y++)
 					tt.SetPixel(x + xSizeIndex, y, t[i].GetPixel(x, y));
 
-			xSizeIndex += t[i].width - 1;
+			xSizeIndex += t[i].width;
 		}
 
 		tt.Apply();

@@ -39,18 +39,16 @@ public class TextureTests
 		{
 			// The cube that starts in _cubes[j, i, k] gets, in strip order, tiles of the Back, Top,
 			// Front, Bottom, Right and Left images, each as {face, row, column}: the front image is
-			// cropped to its lower-left 9 × 9, and tiles are 3 × 3 taken 2 pixels apart.
+			// cropped to its lower-left 9 × 9 and cut into 3 × 3 tiles.
 			int j = (int)c._thisCubeLocation.x, i = (int)c._thisCubeLocation.y, l = 2 - (int)c._thisCubeLocation.z;
 			int[][] tiles = { new[] { 1, j, l }, new[] { 2, 2 - i, l }, new[] { 0, j, l }, new[] { 3, 2 - i, l }, new[] { 5, j, 2 - i }, new[] { 4, j, i } };
 			Texture2D strip = (Texture2D)c.gameObject.renderer.material.mainTexture;
 			Assert.Equal(18, strip.width);
 			Assert.Equal(3, strip.height);
-			// Each tile starts 2 pixels after the one before it, so its third column is the next
-			// one's first.
 			for (int n = 0; n < 6; n++)
-				for (int x = 0; x < 2; x++)
+				for (int x = 0; x < 3; x++)
 					for (int y = 0; y < 3; y++)
-						Assert.Equal(new Color(tiles[n][0], x + 2 * tiles[n][2], y + 2 * tiles[n][1], 1), strip.GetPixel(2 * n + x, y));
+						Assert.Equal(new Color(tiles[n][0], x + 3 * tiles[n][2], y + 3 * tiles[n][1], 1), strip.GetPixel(3 * n + x, y));
 		}
 	}
 

@@ -95,6 +95,11 @@ public class TurnTests
 				log.GetStringBuilder().Clear();
 				Turn(shuffle[n].TypeOfRotation == ERotationType.LaneRotation, (ERotationDirection)((int)shuffle[n].DirectionOfRotation ^ 1));
 			}
+			Assert.Equal("Rubics Cube Solved" + Environment.NewLine, log.ToString());
+
+			// Turned as a whole, the solved cube is still solved.
+			log.GetStringBuilder().Clear();
+			Turn(false, ERotationDirection.Right);
 		}
 		finally
 		{

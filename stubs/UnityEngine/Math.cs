@@ -28,6 +28,21 @@ public struct Vector3
 		return new Vector2 { x = v.x, y = v.y };
 	}
 
+	public static Vector3 operator +(Vector3 a, Vector3 b)
+	{
+		return a.Plus(b);
+	}
+
+	public static Vector3 operator -(Vector3 a, Vector3 b)
+	{
+		return a.Plus(b, -1);
+	}
+
+	public static Vector3 operator *(Vector3 v, float times)
+	{
+		return new Vector3().Plus(v, times);
+	}
+
 	/// <summary>
 	/// This vector plus times × v.
 	/// </summary>
