@@ -162,15 +162,15 @@ public class RubicsCube : MonoBehaviour
 			_currentRotation.DirectionOfRotation = ERotationDirection.None;
 			_currentRotation = _rotationQueue.Dequeue();
 			_currentAngle = 0;
-			Parent();
+			UnparentCubes();
 
 			if (_currentRotation.TypeOfRotation == ERotationType.CubeRotation)
 			{
-				ParentReset();
+				ParentCubes();
 			}
 			else if (_currentRotation.TypeOfRotation == ERotationType.LaneRotation)
 			{
-				ParentReset(_currentRotation.RotationPieceLocation, _currentRotation.DirectionOfRotation);
+				ParentLane(_currentRotation.RotationPieceLocation, _currentRotation.DirectionOfRotation);
 			}
 		}
 		else if (_rotationQueue.Count == 0 && _isShuffling)
@@ -197,11 +197,11 @@ public class RubicsCube : MonoBehaviour
 					// Once the visual turn is done, the array is remapped so each index again
 					// matches the cube's position. The names are rewritten to match, because
 					// picking relies on them.
-					Parent(_currentRotation.DirectionOfRotation);
+					RemapCubes(_currentRotation.DirectionOfRotation);
 				}
 				else if (_currentRotation.TypeOfRotation == ERotationType.LaneRotation)
 				{
-					Parent(_currentRotation.RotationPieceLocation, _currentRotation.DirectionOfRotation);
+					RemapLane(_currentRotation.RotationPieceLocation, _currentRotation.DirectionOfRotation);
 				}
 
 				// Checked only at the end of a turn, so a half-turned cube is never tested.
@@ -226,7 +226,7 @@ public class RubicsCube : MonoBehaviour
 	#region Rotation Methods
 
 	// Parents all the cubes to the rotation holder
-	private void ParentReset()
+	private void ParentCubes()
 	{
 		// The holder goes back to zero rotation and the grid centre before the cubes are attached.
 		// That way every turn pivots about the centre from a known angle.
@@ -240,7 +240,7 @@ public class RubicsCube : MonoBehaviour
 	}
 
 	// Resets the parent of all the cubes to null
-	private void Parent()
+	private void UnparentCubes()
 	{
 		for (int i = 0; i < RubicsCubeSize; i++)
 			for (int j = 0; j < RubicsCubeSize; j++)
@@ -251,7 +251,7 @@ public class RubicsCube : MonoBehaviour
 	}
 
 	// Parents a particular lane of cubes to the rotation holder
-	private void ParentReset(Vector3 _lineNoOfRotationCube, ERotationDirection _mouseDirectionOfRotation)
+	private void ParentLane(Vector3 _lineNoOfRotationCube, ERotationDirection _mouseDirectionOfRotation)
 	{
 		if (_lineNoOfRotationCube.x < 0 || _lineNoOfRotationCube.x > RubicsCubeSize - 1 || _lineNoOfRotationCube.y < 0 || _lineNoOfRotationCube.y > RubicsCubeSize - 1 || _lineNoOfRotationCube.z < 0 || _lineNoOfRotationCube.z > RubicsCubeSize - 1)
 		{
@@ -369,7 +369,7 @@ public class RubicsCube : MonoBehaviour
 	}
 
 	// Does the backend rotation of the cubes
-	private void Parent(ERotationDirection _mouseDirectionOfRotation)
+	private void RemapCubes(ERotationDirection _mouseDirectionOfRotation)
 	{
 		if (_mouseDirectionOfRotation == ERotationDirection.None)
 		{
@@ -413,7 +413,7 @@ public class RubicsCube : MonoBehaviour
 	}
 
 	// Does the backend rotation of a lane of the Rubics Cube
-	private void Parent(Vector3 _rotationPieceLocation, ERotationDirection _mouseDirectionOfRotation)
+	private void RemapLane(Vector3 _rotationPieceLocation, ERotationDirection _mouseDirectionOfRotation)
 	{
 		if (_rotationPieceLocation.x < 0 || _rotationPieceLocation.x > RubicsCubeSize - 1 || _rotationPieceLocation.x < 0 || _rotationPieceLocation.x > RubicsCubeSize - 1 || _rotationPieceLocation.x < 0 || _rotationPieceLocation.x > RubicsCubeSize - 1)
 		{
