@@ -79,7 +79,7 @@ public class RubicsCube : MonoBehaviour
 
 		// Setting up the rubics cube images and randomly shuffling them
 		GenerateCubeTextures();
-		SuffleRubicsCube(ShufflingDifficulty);
+		ShuffleRubicsCube(ShufflingDifficulty);
 	}
 
 	public void Update()
@@ -473,7 +473,7 @@ public class RubicsCube : MonoBehaviour
 	}
 
 	// Specifies random Rubics Cube cell rotation for difficulities
-	private void SuffleRubicsCube(EDifficulty _currentDifficulty)
+	private void ShuffleRubicsCube(EDifficulty _currentDifficulty)
 	{
 		int i = 0;
 
@@ -502,16 +502,16 @@ public class RubicsCube : MonoBehaviour
 		{
 			// Range(0, 2) gives only the two rotation types. Range(0, 4) gives Up through Right
 			// and never None.
-			ERotationType temp = (ERotationType)Random.Range(0, 2);
-			ERotationDirection _mouseDirectionOfRotation = (ERotationDirection)Random.Range(0, 4);
+			ERotationType rotationType = (ERotationType)Random.Range(0, 2);
+			ERotationDirection directionOfRotation = (ERotationDirection)Random.Range(0, 4);
 
-			if (temp == ERotationType.CubeRotation)
+			if (rotationType == ERotationType.CubeRotation)
 			{
-				Rotate(_mouseDirectionOfRotation);
+				Rotate(directionOfRotation);
 			}
-			else if (temp == ERotationType.LaneRotation)
+			else if (rotationType == ERotationType.LaneRotation)
 			{
-				Rotate(new Vector3(0, 0, 0), _mouseDirectionOfRotation);
+				Rotate(new Vector3(0, 0, 0), directionOfRotation);
 			}
 		}
 
