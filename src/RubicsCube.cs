@@ -42,13 +42,12 @@ public class RubicsCube : MonoBehaviour
 		// Getting the components and setting up the positions and scales for the cubes
 		_cubeTemplate = transform.FindChild("Cubes").gameObject;
 		_cubeTemplate.transform.localScale = new Vector3(RubicsCubeScale, RubicsCubeScale, RubicsCubeScale);
-		Vector3 cubeSize, tempSize;
+		Vector3 cubeSize, gapSize;
 
 		// Bounds are read after the scale is applied, so the spacing below follows
 		// RubicsCubeScale.
-		Bounds t = _cubeTemplate.renderer.bounds;
-		cubeSize = t.size;
-		tempSize = new Vector3(cubeSize.x * 0.03f, cubeSize.y * 0.03f, cubeSize.z * 0.03f);
+		cubeSize = _cubeTemplate.renderer.bounds.size;
+		gapSize = new Vector3(cubeSize.x * 0.03f, cubeSize.y * 0.03f, cubeSize.z * 0.03f);
 
 		_cubes = new GameObject[RubicsCubeSize, RubicsCubeSize, RubicsCubeSize];
 		_cubeScripts = new CubesScript[RubicsCubeSize, RubicsCubeSize, RubicsCubeSize];
@@ -61,7 +60,7 @@ public class RubicsCube : MonoBehaviour
 					_cubes[i, j, k].name = "Cube_" + (i + 1) + "_" + (j + 1) + "_" + (k + 1);
 					// Index i maps to world y, j to z and k to x, with a 3% gap between cubes. For
 					// example, with a cube size of 1, k = 2 gives x = 2 * 1.03 = 2.06.
-					_cubes[i, j, k].transform.position = new Vector3(tempSize.x * k + cubeSize.x * k, tempSize.y * i + cubeSize.y * i, tempSize.z * j + cubeSize.z * j);
+					_cubes[i, j, k].transform.position = new Vector3(gapSize.x * k + cubeSize.x * k, gapSize.y * i + cubeSize.y * i, gapSize.z * j + cubeSize.z * j);
 					_cubeScripts[i, j, k] = _cubes[i, j, k].GetComponent<CubesScript>();
 					// This records each cube's starting slot. CubesSolved compares against it
 					// later.
@@ -511,7 +510,7 @@ public class RubicsCube : MonoBehaviour
 			}
 			else if (rotationType == ERotationType.LaneRotation)
 			{
-				Rotate(new Vector3(0, 0, 0), directionOfRotation);
+				Rotate(Vector3.zero, directionOfRotation);
 			}
 		}
 
@@ -610,12 +609,11 @@ public class RubicsCube : MonoBehaviour
 				for (int k = 0; k < RubicsCubeSize; k++)
 				{
 					int l = RubicsCubeSize - k - 1;
-					int m = j;
 
 					// Each cube gets a strip built from its tiles of all six faces. The reversed
 					// indices flip the tiles so neighbouring cubes line up into the full face
 					// image.
-					_cubes[j, i, k].GetComponent<Renderer>().material.mainTexture = MergeTextures(topTemp[m][l], bottomTemp[m][l], frontTemp[RubicsCubeSize - i - 1][l], backTemp[RubicsCubeSize - i - 1][l], leftTemp[m][i], rightTemp[m][RubicsCubeSize - i - 1]);
+					_cubes[j, i, k].GetComponent<Renderer>().material.mainTexture = MergeTextures(topTemp[j][l], bottomTemp[j][l], frontTemp[RubicsCubeSize - i - 1][l], backTemp[RubicsCubeSize - i - 1][l], leftTemp[j][i], rightTemp[j][RubicsCubeSize - i - 1]);
 				}
 			}
 		}
